@@ -11,6 +11,9 @@ namespace CYTELOR.Detection.Jump.Algo.Example
     /// </summary>
     public static class Program
     {
+        // The X and Z results have the same members but no common type, so they share the format.
+        private const string LongJumpFormat = "length {0:0.000} m (left {1:0.000}, right {2:0.000}); left frames {3}-{5}, steepest {4}; right frames {6}-{8}, steepest {7}";
+
         public static int Main(string[] args)
         {
             if (args.Length != 1)
@@ -38,16 +41,14 @@ namespace CYTELOR.Detection.Jump.Algo.Example
 
                 List<JumpLongXInfo> jumpLongXInfos;
                 jumpAlgo.AnalyseJumpLongData(csvFileName, out jumpLongXInfos);
-                Print("Standing long jump along X", jumpLongXInfos, x => Text(
-                    "length {0:0.000} m (left {1:0.000}, right {2:0.000}); left frames {3}-{5}, steepest {4}; right frames {6}-{8}, steepest {7}",
+                Print("Standing long jump along X", jumpLongXInfos, x => Text(LongJumpFormat,
                     x.JumpLength, x.LeftFootJumpLength, x.RightFootJumpLength,
                     x.LeftFootStartIndex, x.LeftFootMaxIndex, x.LeftFootEndIndex,
                     x.RightFootStartIndex, x.RightFootMaxIndex, x.RightFootEndIndex));
 
                 List<JumpLongZInfo> jumpLongZInfos;
                 jumpAlgo.AnalyseJumpLongData(csvFileName, out jumpLongZInfos);
-                Print("Standing long jump along Z", jumpLongZInfos, x => Text(
-                    "length {0:0.000} m (left {1:0.000}, right {2:0.000}); left frames {3}-{5}, steepest {4}; right frames {6}-{8}, steepest {7}",
+                Print("Standing long jump along Z", jumpLongZInfos, x => Text(LongJumpFormat,
                     x.JumpLength, x.LeftFootJumpLength, x.RightFootJumpLength,
                     x.LeftFootStartIndex, x.LeftFootMaxIndex, x.LeftFootEndIndex,
                     x.RightFootStartIndex, x.RightFootMaxIndex, x.RightFootEndIndex));
