@@ -1445,9 +1445,7 @@ namespace CYTELOR.Detection.Jump.Algo
                 }
             }
 
-            // The return value does not tell whether jumpLongZInfo was set; the caller checks it
-            // for null before using it.
-            return true;
+            return false;
         }
         #endregion
     }
