@@ -101,19 +101,17 @@ namespace CYTELOR.Detection.Jump.Algo
             {
                 ys[i] = values[i];
             }
-            double x, xx, y, xy, slope, denominator;
-            x = xx = y = xy = slope = default(double);
+            double x, xx, y, xy, denominator;
+            x = xx = y = xy = default(double);
             for (int i = 0; i < count; i++)
             {
                 xy += xs[i] * ys[i];
                 x += xs[i];
                 y += ys[i];
                 xx += Math.Pow(xs[i], 2);
-                // This sums the same xs as x, so the denominator is count*Σx² - (Σx)².
-                slope += xs[i];
             }
             var numerator = count * xy - x * y;
-            denominator = count * xx - Math.Pow(slope, 2);
+            denominator = count * xx - Math.Pow(x, 2);
 
             // The denominator is 0 only when count is 0 or 1; the method then returns slope 0
             // instead of dividing.
