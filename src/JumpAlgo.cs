@@ -459,26 +459,26 @@ namespace CYTELOR.Detection.Jump.Algo
                 //符合 起始跳跃的值 
                 if (originalSlopeValues[pos] >= this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                 {
-                    var pos1 = pos;
-                    var pos2 = pos;
+                    var end = pos;
+                    var start = pos;
                     // Finds the last index of the run that meets the start threshold. If the run
-                    // reaches the end of the data, no break happens and pos1 stays at pos, so the
+                    // reaches the end of the data, no break happens and end stays at pos, so the
                     // run is counted as one sample long.
                     for (int i = pos + 1; i < count; i++)
                     {
                         if (originalSlopeValues[i] < this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                         {
-                            pos1 = i - 1;
+                            end = i - 1;
                             break;
                         }
                     }
-                    //上述循环，pos1 保存了连续符合起始跳跃值的区域的结束位置
+                    //上述循环，end 保存了连续符合起始跳跃值的区域的结束位置
 
                     //符合 连续个数要求
-                    if (pos1 - pos2 + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
+                    if (end - start + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
                     {
                         bool got = false;
-                        for (int i = pos2; i <= pos1; i++)
+                        for (int i = start; i <= end; i++)
                         {
                             //区域中至少有一个值达到最小斜率要求以确保是有力的跳跃，否则可能是扭动
                             if (originalSlopeValues[i] >= this.JumpAlgoConfig.JumpHighSlopeMinRequirementValue)
@@ -492,7 +492,7 @@ namespace CYTELOR.Detection.Jump.Algo
                             JumpHighSpineBaseInfo jumpHighSpineBaseInfo = null;
                             // The run may still fail here if the rise from its start to the peak
                             // is below the minimum score.
-                            if (this.CalculateOnceJumpedHighScore(count, originalValues, originalSlopeValues, pos2, pos1, out jumpHighSpineBaseInfo))
+                            if (this.CalculateOnceJumpedHighScore(count, originalValues, originalSlopeValues, start, end, out jumpHighSpineBaseInfo))
                             {
                                 if (jumpHighSpineBaseInfo != null)
                                 {
@@ -503,7 +503,7 @@ namespace CYTELOR.Detection.Jump.Algo
                     }
                     // The scan resumes after the run, so one run is never reported twice. The
                     // pos++ below skips the first sample that fell below the threshold.
-                    pos = pos1;
+                    pos = end;
                 }
                 pos++;
             }
@@ -541,72 +541,72 @@ namespace CYTELOR.Detection.Jump.Algo
                 //符合 起始跳跃的值 
                 if (footLeftOriginalSlopeValues[pos] >= this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                 {
-                    var pos1 = pos;
-                    var pos2 = pos;
+                    var endL = pos;
+                    var startL = pos;
                     // Same run search as for the spine base. A run that reaches the end of the
-                    // data leaves pos1 at pos.
+                    // data leaves endL at pos.
                     for (int i = pos + 1; i < count; i++)
                     {
                         if (footLeftOriginalSlopeValues[i] < this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                         {
-                            pos1 = i - 1;
+                            endL = i - 1;
                             break;
                         }
                     }
-                    //上述循环，pos1 保存了连续符合起始跳跃值的区域的结束位置
+                    //上述循环，endL 保存了连续符合起始跳跃值的区域的结束位置
 
                     //符合 连续个数要求
-                    if (pos1 - pos2 + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
+                    if (endL - startL + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
                     {
-                        bool got = false;
-                        for (int i = pos2; i <= pos1; i++)
+                        bool gotL = false;
+                        for (int i = startL; i <= endL; i++)
                         {
                             //区域中至少有一个值达到最小斜率要求以确保是有力的跳跃，否则可能是扭动
                             if (footLeftOriginalSlopeValues[i] >= this.JumpAlgoConfig.JumpHighSlopeMinRequirementValue)
                             {
-                                got = true;
+                                gotL = true;
                                 break;
                             }
                         }
-                        if (got)
+                        if (gotL)
                         {
                             //遍历分析 右边的情况
-                            for (int i = pos2; i <= pos1; i++)
+                            for (int i = startL; i <= endL; i++)
                             {
                                 //如果有 跳跃陡峭度大于指定值 才进行遍历
                                 if (footRightOriginalSlopeValues[i] >= this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                                 {
 
-                                    var pos10 = i;
-                                    var pos20 = i;
+                                    var endR = i;
+                                    var startR = i;
                                     for (int j = i + 1; j < count; j++)
                                     {
                                         if (footRightOriginalSlopeValues[j] < this.JumpAlgoConfig.JumpHighSlopeStartRequirementValue)
                                         {
-                                            pos10 = j - 1;
+                                            endR = j - 1;
                                             break;
                                         }
                                     }
 
                                     //符合 连续个数要求
-                                    if (pos10 - pos20 + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
+                                    if (endR - startR + 1 >= this.JumpAlgoConfig.JumpHighSeriesMinAcceleratorCount)
                                     {
-                                        bool got0 = false;
-                                        for (int j = pos20; j <= pos10; j++)
+                                        bool gotR = false;
+                                        for (int j = startR; j <= endR; j++)
                                         {
                                             if (footRightOriginalSlopeValues[j] >= this.JumpAlgoConfig.JumpHighSlopeMinRequirementValue)
                                             {
-                                                got0 = true;
+                                                gotR = true;
                                                 break;
                                             }
                                         }
-                                        if (got0)
+                                        if (gotR)
                                         {
                                             JumpHighFootInfo jumpHighFootInfo = null;
                                             // The left and right runs are passed separately; the
                                             // score method widens each of them and checks that the
                                             // two peaks line up.
-                                            if (this.CalculateOnceJumpedHighScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, pos2, pos1, pos20, pos10, out jumpHighFootInfo))
+                                            if (this.CalculateOnceJumpedHighScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, startL, endL, startR, endR, out jumpHighFootInfo))
                                             {
                                                 if (jumpHighFootInfo != null)
                                                 {
@@ -618,12 +618,12 @@ namespace CYTELOR.Detection.Jump.Algo
                                     // Skips past this right-foot run; the loop's i++ then moves
                                     // on. One left run can therefore pair with several right runs
                                     // and produce several results.
-                                    i = pos10;
+                                    i = endR;
                                 }
                             }
                         }
                     }
-                    pos = pos1;
+                    pos = endL;
                 }
                 pos++;
             }
@@ -947,70 +947,70 @@ namespace CYTELOR.Detection.Jump.Algo
                 //符合 起始跳跃的值
                 if (Math.Abs(footLeftOriginalSlopeValues[pos]) >= this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                 {
-                    var pos1 = pos;
-                    var pos2 = pos;
+                    var endL = pos;
+                    var startL = pos;
                     for (int i = pos + 1; i < count; i++)
                     {
                         if (Math.Abs(footLeftOriginalSlopeValues[i]) < this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                         {
-                            pos1 = i - 1;
+                            endL = i - 1;
                             break;
                         }
                     }
-                    //上述循环，pos1 保存了连续符合起始跳跃值的区域的结束位置
+                    //上述循环，endL 保存了连续符合起始跳跃值的区域的结束位置
 
                     //符合 连续个数要求
-                    if (pos1 - pos2 + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
+                    if (endL - startL + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
                     {
-                        bool got = false;
-                        for (int i = pos2; i <= pos1; i++)
+                        bool gotL = false;
+                        for (int i = startL; i <= endL; i++)
                         {
                             //区域中至少有一个值达到最小斜率要求以确保是有力的跳跃，否则可能是扭动
                             if (Math.Abs(footLeftOriginalSlopeValues[i]) >= this.JumpAlgoConfig.JumpLongSlopeMinRequirementValue)
                             {
-                                got = true;
+                                gotL = true;
                                 break;
                             }
                         }
-                        if (got)
+                        if (gotL)
                         {
                             //遍历分析 右边的情况
-                            for (int i = pos2; i <= pos1; i++)
+                            for (int i = startL; i <= endL; i++)
                             {
                                 //如果有 跳跃陡峭度大于指定值 才进行遍历
                                 if (Math.Abs(footRightOriginalSlopeValues[i]) >= this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                                 {
 
-                                    var pos10 = i;
-                                    var pos20 = i;
+                                    var endR = i;
+                                    var startR = i;
                                     for (int j = i + 1; j < count; j++)
                                     {
                                         if (Math.Abs(footRightOriginalSlopeValues[j]) < this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                                         {
-                                            pos10 = j - 1;
+                                            endR = j - 1;
                                             break;
                                         }
                                     }
 
                                     //符合 连续个数要求
-                                    if (pos10 - pos20 + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
+                                    if (endR - startR + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
                                     {
-                                        bool got0 = false;
-                                        for (int j = pos20; j <= pos10; j++)
+                                        bool gotR = false;
+                                        for (int j = startR; j <= endR; j++)
                                         {
                                             if (Math.Abs(footRightOriginalSlopeValues[j]) >= this.JumpAlgoConfig.JumpLongSlopeMinRequirementValue)
                                             {
-                                                got0 = true;
+                                                gotR = true;
                                                 break;
                                             }
                                         }
-                                        if (got0)
+                                        if (gotR)
                                         {
                                             JumpLongXInfo jumpLongXInfo = null;
                                             // The left and right runs are passed separately; the
                                             // score method widens each of them and checks that the
                                             // two steepest points line up.
-                                            if (this.CalculateOnceJumpedLongScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, pos2, pos1, pos20, pos10, out jumpLongXInfo))
+                                            if (this.CalculateOnceJumpedLongScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, startL, endL, startR, endR, out jumpLongXInfo))
                                             {
                                                 if (jumpLongXInfo != null)
                                                 {
@@ -1021,14 +1021,14 @@ namespace CYTELOR.Detection.Jump.Algo
                                     }
                                     // Skips past this right-foot run, so one left run can pair
                                     // with several right runs.
-                                    i = pos10;
+                                    i = endR;
                                 }
                             }
                         }
                     }
                     // The scan resumes after the left run; the pos++ below skips the sample that
                     // ended it.
-                    pos = pos1;
+                    pos = endL;
                 }
                 pos++;
             }
@@ -1066,70 +1066,70 @@ namespace CYTELOR.Detection.Jump.Algo
                 //符合 起始跳跃的值
                 if (Math.Abs(footLeftOriginalSlopeValues[pos]) >= this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                 {
-                    var pos1 = pos;
-                    var pos2 = pos;
+                    var endL = pos;
+                    var startL = pos;
                     for (int i = pos + 1; i < count; i++)
                     {
                         if (Math.Abs(footLeftOriginalSlopeValues[i]) < this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                         {
-                            pos1 = i - 1;
+                            endL = i - 1;
                             break;
                         }
                     }
-                    //上述循环，pos1 保存了连续符合起始跳跃值的区域的结束位置
+                    //上述循环，endL 保存了连续符合起始跳跃值的区域的结束位置
 
                     //符合 连续个数要求
-                    if (pos1 - pos2 + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
+                    if (endL - startL + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
                     {
-                        bool got = false;
-                        for (int i = pos2; i <= pos1; i++)
+                        bool gotL = false;
+                        for (int i = startL; i <= endL; i++)
                         {
                             //区域中至少有一个值达到最小斜率要求以确保是有力的跳跃，否则可能是扭动
                             if (Math.Abs(footLeftOriginalSlopeValues[i]) >= this.JumpAlgoConfig.JumpLongSlopeMinRequirementValue)
                             {
-                                got = true;
+                                gotL = true;
                                 break;
                             }
                         }
-                        if (got)
+                        if (gotL)
                         {
                             //遍历分析 右边的情况
-                            for (int i = pos2; i <= pos1; i++)
+                            for (int i = startL; i <= endL; i++)
                             {
                                 //如果有 跳跃陡峭度大于指定值 才进行遍历
                                 if (Math.Abs(footRightOriginalSlopeValues[i]) >= this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                                 {
 
-                                    var pos10 = i;
-                                    var pos20 = i;
+                                    var endR = i;
+                                    var startR = i;
                                     for (int j = i + 1; j < count; j++)
                                     {
                                         if (Math.Abs(footRightOriginalSlopeValues[j]) < this.JumpAlgoConfig.JumpLongSlopeStartRequirementValue)
                                         {
-                                            pos10 = j - 1;
+                                            endR = j - 1;
                                             break;
                                         }
                                     }
 
                                     //符合 连续个数要求
-                                    if (pos10 - pos20 + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
+                                    if (endR - startR + 1 >= this.JumpAlgoConfig.JumpLongSeriesMinAcceleratorCount)
                                     {
-                                        bool got0 = false;
-                                        for (int j = pos20; j <= pos10; j++)
+                                        bool gotR = false;
+                                        for (int j = startR; j <= endR; j++)
                                         {
                                             if (Math.Abs(footRightOriginalSlopeValues[j]) >= this.JumpAlgoConfig.JumpLongSlopeMinRequirementValue)
                                             {
-                                                got0 = true;
+                                                gotR = true;
                                                 break;
                                             }
                                         }
-                                        if (got0)
+                                        if (gotR)
                                         {
                                             JumpLongZInfo jumpLongZInfo = null;
                                             // The left and right runs are passed separately; the
                                             // score method widens each of them and checks that the
                                             // two steepest points line up.
-                                            if (this.CalculateOnceJumpedLongScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, pos2, pos1, pos20, pos10, out jumpLongZInfo))
+                                            if (this.CalculateOnceJumpedLongScore(count, footLeftOriginalValues, footRightOriginalValues, footLeftOriginalSlopeValues, footRightOriginalSlopeValues, startL, endL, startR, endR, out jumpLongZInfo))
                                             {
                                                 if (jumpLongZInfo != null)
                                                 {
@@ -1140,14 +1140,14 @@ namespace CYTELOR.Detection.Jump.Algo
                                     }
                                     // Skips past this right-foot run, so one left run can pair
                                     // with several right runs.
-                                    i = pos10;
+                                    i = endR;
                                 }
                             }
                         }
                     }
                     // The scan resumes after the left run; the pos++ below skips the sample that
                     // ended it.
-                    pos = pos1;
+                    pos = endL;
                 }
                 pos++;
             }
