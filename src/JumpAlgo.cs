@@ -137,7 +137,7 @@ namespace CYTELOR.Detection.Jump.Algo
             // longer one.
             orginalValues = new double[count];
             orginalSlopeValues = new double[count];
-            Array.Copy(orginalDataValues.ToArray(), orginalValues, orginalDataValues.Count);
+            orginalDataValues.CopyTo(orginalValues);
             // Each slope is the least-squares slope over a 5-sample window centred on i. The first
             // two and last two positions lack a full window and get slope 0, so they never pass a
             // positive start threshold, and a window never reaches outside the array.
